@@ -43,7 +43,8 @@ public static class Program {
                 if (!button.isActiveAndEnabled || !button.interactable)
                     return words[1] + " cannot be clicked now";
                 button.onClick.Invoke();
-                EngineHost.Frame();
+                // The click's frame, and the next, where a reloaded scene starts.
+                EngineHost.Run(2 * EngineHost.step);
                 return Status();
             case "drag" when words.Length == 3:
                 if (!Scene.objects.TryGetValue(words[1], out var dragged) || !dragged.activeInHierarchy)
