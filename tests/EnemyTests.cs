@@ -18,7 +18,7 @@ public class EnemyTests {
         Assert.Equal(1, Alive(Scene.left));
         Assert.True(next.transform.position.x <= Scene.left.transform.position.x);
         Program.Run("wait 0.6");
-        Assert.Single(Scene.left.activeEnemies.Distinct().Where(e => e.isActiveAndEnabled));
+        Assert.Single(Scene.left.activeEnemies.Distinct(), e => e.isActiveAndEnabled);
     }
 
     [Fact]
@@ -108,7 +108,7 @@ public class EnemyTests {
         var obstacle = Play.Live<Obstacle>().Single();
         Assert.Equal("bambooObstacle", obstacle.spriteRenderer.sprite.name);
         Assert.False(obstacle.effect.gameObject.activeSelf);
-        Assert.Empty(Play.Live<Helicopter>().Where(h => !(h is Obstacle)));
+        Assert.DoesNotContain(Play.Live<Helicopter>(), h => !(h is Obstacle));
         var angle = obstacle.transform.rotation.eulerAngles.z;
         Program.Run("wait 0.1");
         Assert.NotEqual(angle, obstacle.transform.rotation.eulerAngles.z);
