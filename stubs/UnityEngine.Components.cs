@@ -70,7 +70,12 @@ namespace UnityEngine {
         public Sprite sprite;
         public bool flipX, flipY;
 
-        public bool isVisible => isActiveAndEnabled && Camera.main && Camera.main.Sees(transform.position);
+        public bool isVisible {
+            get {
+                var camera = Camera.main;
+                return isActiveAndEnabled && camera && camera.Sees(transform.position);
+            }
+        }
     }
 
     public class Camera : Behaviour {
