@@ -66,7 +66,10 @@ public static class Program {
                $" | enemies left {Alive(Scene.left)} right {Alive(Scene.right)} | selected {(selected == null ? "-" : selected.item.displayName)}";
     }
 
-    static int Alive(Group group) {
+    /// <summary>
+    /// The living enemies that walk with this group.
+    /// </summary>
+    public static int Alive(Group group) {
         return group.activeEnemies.Distinct().Count(e => e.isActiveAndEnabled && e.health > 0 && e.group == group);
     }
 }

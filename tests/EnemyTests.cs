@@ -3,19 +3,15 @@ using UnityEngine;
 using Xunit;
 
 public class EnemyTests {
-    static int Alive(Group group) {
-        return group.activeEnemies.Distinct().Count(e => e.isActiveAndEnabled && e.health > 0);
-    }
-
     [Fact]
     public void KilledWaveBringsTheNextOneBehindTheGroup() {
         Play.Begin(BackgroundType.Bamboo);
-        Assert.Equal(1, Alive(Scene.left));
+        Assert.Equal(1, Program.Alive(Scene.left));
         Scene.left.KillAllEnemy();
         Assert.Equal("1", Scene.ui.scoreText.text);
         Assert.Equal(3, Scene.left.currentRound);
         var next = Scene.left.activeEnemies.Last();
-        Assert.Equal(1, Alive(Scene.left));
+        Assert.Equal(1, Program.Alive(Scene.left));
         Assert.True(next.transform.position.x <= Scene.left.transform.position.x);
         Program.Run("wait 0.6");
         Assert.Single(Scene.left.activeEnemies.Distinct(), e => e.isActiveAndEnabled);
