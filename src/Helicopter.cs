@@ -82,6 +82,7 @@ public class Helicopter : MonoBehaviour
             }
 
             gameObject.SetActive(false);
+            return;
         }
 
         transform.position += Time.deltaTime * moveSpeed * direction;

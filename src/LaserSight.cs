@@ -19,14 +19,14 @@ public class LaserSight : MonoBehaviour
         Debug.DrawRay(ray.origin, ray.direction);
         if (hit.collider != null)
         {
-            var direction = Vector2.Reflect(line.transform.position, hit.point.normalized);
-            line.SetPositions(new Vector3[] { line.transform.position, hit.point, direction });
-            Debug.DrawLine(hit.point.normalized, line.transform.position, Color.red, 1f);
+            var direction = Vector2.Reflect(ray.direction, hit.normal);
+            line.SetPositions(new Vector3[] { line.transform.position, hit.point, hit.point + direction * length });
+            Debug.DrawLine(hit.point, line.transform.position, Color.red, 1f);
         }
         else
         {
             // With no hit, the last two points coincide, giving one straight segment.
-            line.SetPositions(new Vector3[] { line.transform.position, ray.direction * length, ray.direction * length });
+            line.SetPositions(new Vector3[] { line.transform.position, ray.origin + ray.direction * length, ray.origin + ray.direction * length });
         }
     }
 }

@@ -171,11 +171,11 @@ public class Shop : EaSingleton<Shop> {
                     var position = h.itemRenderer.rectTransform.position;
                     // The first item in list order within selectRange of the center wins, not the
                     // closest one.
-                    return position.x.abs() - center.position.x <= selectRange;
+                    return (position.x - center.position.x).abs() <= selectRange;
                 })
                 : weaponList.FirstOrDefault(w => {
                     var position = w.itemRenderer.rectTransform.position;
-                    return position.x.abs() - center.position.x <= selectRange;
+                    return (position.x - center.position.x).abs() <= selectRange;
                 });
 
             // A null result keeps the previous selection, so scrolling into a gap does not clear

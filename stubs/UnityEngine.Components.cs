@@ -154,6 +154,7 @@ namespace UnityEngine {
     public struct RaycastHit2D {
         public Collider2D collider;
         public Vector2 point;
+        public Vector2 normal;
     }
 
     public static class Physics2D {
@@ -164,19 +165,23 @@ namespace UnityEngine {
             foreach (var box in Engine.Live<Collider2D>().Where(c => c.isActiveAndEnabled)) {
                 Vector2 centre = box.transform.position;
                 double enter = 0, exit = distance;
-                foreach (var (o, d, c, half) in new[] { (origin.x, direction.x, centre.x, box.size.x / 2), (origin.y, direction.y, centre.y, box.size.y / 2) }) {
+                var normal = new Vector2(0, 0);
+                foreach (var (o, d, c, half, axis) in new[] { (origin.x, direction.x, centre.x, box.size.x / 2, new Vector2(1, 0)), (origin.y, direction.y, centre.y, box.size.y / 2, new Vector2(0, 1)) }) {
                     if (Math.Abs(d) < 1e-9) {
                         if (Math.Abs(o - c) > half)
                             exit = -1;
                         continue;
                     }
                     double t1 = (c - half - o) / d, t2 = (c + half - o) / d;
-                    enter = Math.Max(enter, Math.Min(t1, t2));
+                    if (Math.Min(t1, t2) > enter) {
+                        enter = Math.Min(t1, t2);
+                        normal = axis * (d > 0 ? -1 : 1);
+                    }
                     exit = Math.Min(exit, Math.Max(t1, t2));
                 }
                 if (enter <= exit && enter < nearest) {
                     nearest = (float) enter;
-                    hit = new RaycastHit2D { collider = box, point = origin + direction * (float) enter };
+                    hit = new RaycastHit2D { collider = box, point = origin + direction * (float) enter, normal = normal };
                 }
             }
             return hit;

@@ -48,15 +48,17 @@ public class BehaviourTests {
     }
 
     [Fact]
-    public void LaserSightStopsAtTheFirstColliderAlongItsRay() {
+    public void LaserSightStopsAtTheFirstColliderAlongItsRayAndBouncesBack() {
         Play.Begin(BackgroundType.Bamboo);
         var laser = new GameObject("Laser").AddComponent<LaserSight>();
         laser.line = laser.gameObject.AddComponent<LineRenderer>();
+        laser.transform.position = new Vector3(0, 2);
         Program.Run("wait 0.1");
-        Assert.Equal(100, laser.line.positions[1].x);
+        Assert.Equal(new Vector3(100, 2), laser.line.positions[1]);
         var wall = new GameObject("Wall").AddComponent<Collider2D>();
-        wall.transform.position = new Vector3(5, 0);
+        wall.transform.position = new Vector3(5, 2);
         Program.Run("wait 0.1");
-        Assert.Equal(new Vector3(4.5f, 0), laser.line.positions[1]);
+        Assert.Equal(new Vector3(4.5f, 2), laser.line.positions[1]);
+        Assert.Equal(new Vector3(-95.5f, 2), laser.line.positions[2]);
     }
 }

@@ -5,16 +5,17 @@ using Xunit;
 public class ShopTests {
     static GameData data => EaSerializable<GameData>.instance;
 
-    static void OpenShop(int money) {
+    static void OpenShop(int money, float centreX = 0) {
         Play.Load(BackgroundType.Bamboo);
         data.money = money;
+        Scene.ui.shopPanel.transform.position = new Vector3(centreX, 0);
         Program.Run("click Shop");
         Program.Run("wait 0.1");
     }
 
     [Fact]
     public void CentreItemIsSelectedAndPreviewedAndTheMenuSwitches() {
-        OpenShop(0);
+        OpenShop(0, 300);
         var model = Play.Get<PlayerModel>("Player");
         Assert.Equal("Fist", Scene.shop.currentSelecting.item.displayName);
         Assert.True(Scene.shop.equipBtn.isActiveAndEnabled);
