@@ -61,7 +61,7 @@ public class Group : MonoBehaviour
             // Enemy i sits i times a fresh random margin away, behind the travel direction. The
             // first enemy sits on the group itself, and a margin of 2 puts the fourth enemy 6
             // units back.
-            enemy.transform.position = transform.position + (direction == MoveDirection.Left ? Vector3.right : Vector3.left) * UnityEngine.Random.Range(minMargin, maxMargin) * (i + 0);
+            enemy.transform.position = transform.position + (direction == MoveDirection.Left ? Vector3.right : Vector3.left) * UnityEngine.Random.Range(minMargin, maxMargin) * i;
             AddEnemy(enemy);
             enemies++;
             // This must follow AddEnemy, which resets onHumanDeath to null.
@@ -69,7 +69,8 @@ public class Group : MonoBehaviour
         }
 
         // Advances one round per wave until maxRound is reached.
-        currentRound = currentRound < maxRound ? currentRound += 1 : currentRound;
+        if (currentRound < maxRound)
+            currentRound++;
     }
 
     public readonly static Vector2 min = new Vector2(1, 1);
@@ -80,8 +81,7 @@ public class Group : MonoBehaviour
     /// </summary>
     public void KillAllEnemy()
     {
-        var length = activeEnemies.Count;
-        for (int i = length - 1; i >= 0; i--)
+        for (int i = activeEnemies.Count - 1; i >= 0; i--)
         {
             if (!activeEnemies[i].isActiveAndEnabled)
                 continue;
