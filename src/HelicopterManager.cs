@@ -43,7 +43,7 @@ public class HelicopterManager : EaSingleton<HelicopterManager>
     {
         // Handoff flights never repeat. Of timed spawns, the first never repeats, the second
         // always does, and later ones repeat with a 50% chance.
-        var repeat = (target ? false : spawnTime == 0 ? false : spawnTime == 1 ? true : Random.Range(0, 2) == 1 ? true : false);
+        var repeat = target ? false : spawnTime == 0 ? false : spawnTime == 1 || Random.Range(0, 2) == 1;
 
         if (target == null)
         {
