@@ -107,7 +107,7 @@ public class Shop : EaSingleton<Shop> {
             ? EditorSingleton<GameConfig>.instance.shop.weapons.Cast<Equiptable>().ToList()
             : EditorSingleton<GameConfig>.instance.shop.hats.Cast<Equiptable>().ToList();
 
-        var eq = selection == ShopSelection.Weapon ? (ShopItem) weapon : hat;
+        var eq = selection == ShopSelection.Weapon ? weapon : hat;
 
         // The template gets its Image before cloning so every copy has the renderer that
         // itemRenderer looks up.
@@ -164,9 +164,7 @@ public class Shop : EaSingleton<Shop> {
         // Update is also called from CreateDragableGUI, so the guard keeps an inactive shop from
         // changing the selection.
         if (isActiveAndEnabled) {
-            ShopItem shopItem = null;
-
-            shopItem = selection == ShopSelection.Hat
+            var shopItem = selection == ShopSelection.Hat
                 ? hatList.FirstOrDefault(h => {
                     var position = h.itemRenderer.rectTransform.position;
                     // The first item in list order within selectRange of the center wins, not the
