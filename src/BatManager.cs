@@ -51,7 +51,7 @@ public class BatManager : Reactor {
 
     void OnDrawGizmos() {
         if (left && right) {
-            // NaN passed to set appears to keep the existing x component, so the gizmo draws the
+            // NaN passed to set keeps the existing x component, so the gizmo draws the
             // spawn box between the groups.
             Gizmos.DrawLine(left.transform.position.set(float.NaN, MinPos.y), left.transform.position.set(float.NaN, MaxPos.y));
             Gizmos.DrawLine(right.transform.position.set(float.NaN, MinPos.y), right.transform.position.set(float.NaN, MaxPos.y));

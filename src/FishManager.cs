@@ -23,7 +23,7 @@ public class FishManager : BatManager {
 
         // Scale ratio runs from 0 at MaxPos.y toward 1 at factor, by absolute y. Lerp clamps it to
         // the range minScale to maxScale.
-        var raito = (fish.transform.position.y.abs() - MaxPos.y.abs()) / ((factor.abs() - MaxPos.y.abs()));
+        var raito = (fish.transform.position.y.abs() - MaxPos.y.abs()) / (factor.abs() - MaxPos.y.abs());
 
         fish.transform.localScale = new Vector3(Mathf.Lerp(minScale, maxScale, raito),
             Mathf.Lerp(minScale, maxScale, raito));
