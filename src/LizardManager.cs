@@ -14,7 +14,7 @@ public class LizardManager : EaSingleton<LizardManager>
     void Start()
     {
         // The check runs once at Start. A later background change does not toggle them.
-        lizards.ForEach(dv => dv.gameObject.SetActive(EaSingleton<DynamicBackground>.instance.selectedBackground.type == type));
+        lizards.ForEach(lizard => lizard.gameObject.SetActive(EaSingleton<DynamicBackground>.instance.selectedBackground.type == type));
     }
 
     void OnDrawGizmos()
